@@ -227,6 +227,7 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void GameStart()
     {
+        MapMin = MiniMap.GetComponent<RectTransform>().anchorMin; MapMax = MiniMap.GetComponent<RectTransform>().anchorMax;
         if (PlayerPrefs.GetInt("IsFreeMode") == 1)
         {
             IsFreeMode = true;
@@ -569,6 +570,7 @@ public class PlayManager : MonoBehaviour
 
     public void GetGameLink()
     {
+        Application.OpenURL("https://play.google.com/store/apps/details?id=" + Application.identifier);
     }
 
     public void MoreGames(string AppLink) { Application.OpenURL(AppLink); }
@@ -703,13 +705,11 @@ public class PlayManager : MonoBehaviour
         MiniMap.SetActive(false);
         TrailerM.TrailerOff();
         NewAcceptButtonScript.instance.ThisButton.interactable = false;
+        MissionActive = false;
 
-        // On first call the key is created at 0 and dropCount is not changed. Otherwise dropCount
-        // is the stored value plus one, but the increment is not saved back.
-        if (!PlayerPrefs.HasKey("DropCount")) PlayerPrefs.SetInt("DropCount", 0);
-        else dropCount = PlayerPrefs.GetInt("DropCount") + 1;
-        if (!PlayerPrefs.HasKey("DropCountCity")) PlayerPrefs.SetInt("DropCountCity", 0);
-        else dropCount = PlayerPrefs.GetInt("DropCountCity") + 1;
+        // Each delivery grows both stored counters by one.
+        dropCount = PlayerPrefs.GetInt("DropCount") + 1; PlayerPrefs.SetInt("DropCount", dropCount);
+        PlayerPrefs.SetInt("DropCountCity", PlayerPrefs.GetInt("DropCountCity") + 1);
 
         // The flag is set only in the report callback, so an achievement is retried on each
         // delivery until a report succeeds while signed in.
@@ -720,8 +720,7 @@ public class PlayManager : MonoBehaviour
             if (!PlayerPrefs.HasKey("drop2") || PlayerPrefs.GetInt("drop2") == 0)
             { if (Social.localUser.authenticated) Social.ReportProgress("YOUR_ACHIEVEMENT_ID_DROP_2", 100.0f, (bool success) => { PlayerPrefs.SetInt("drop2", 1); }); }
         }
-        // The thresholds compare the stored counters exactly. A counter that is not stored growing
-        // never reaches them.
+        // The thresholds compare the stored counters exactly.
         if (PlayerPrefs.GetInt("DropCountCity") == 4)
         {
             if (!PlayerPrefs.HasKey("dropcity4") || PlayerPrefs.GetInt("dropcity4") == 0)
@@ -1003,8 +1002,8 @@ public class PlayManager : MonoBehaviour
     public void PlayGame() { RCCCarChange.instance.SelectClick(); }
 
     /// <summary>
-    /// Fullscreen centres the anchors. Otherwise MapMin/MapMax are restored, and these are never
-    /// assigned here, so they stay (0,0).
+    /// Fullscreen centres the anchors. Otherwise MapMin/MapMax, the anchors the minimap had at
+    /// start, are restored.
     /// </summary>
     public void MapClick()
     {
@@ -1070,6 +1069,7 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void AcceptMission()
     {
+        MissionActive = true;
         if (PlayerPrefs.GetInt("ControlsSet") == 1) SteeringGet = true;
         TutorialSetting(3);
         GoodsDamageSlider.maxValue = MaxHealth;
@@ -1399,8 +1399,8 @@ public class PlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Checked at most once per OnceInSec seconds. OnceInFiveSec starts true, so no fine is checked
-    /// until a pending Invoke clears it.
+    /// Checked at most once per OnceInSec seconds: OnceInFiveSec is set at a check and cleared by
+    /// the Invoke OnceInSec seconds later.
     /// </summary>
     private void GetSpeedFine()
     {
@@ -1409,9 +1409,8 @@ public class PlayManager : MonoBehaviour
             if (MissionActive)
             {
                 OnceInFiveSec = true;
-                // Any speed over 100 takes this branch, so the else-if for 110 below can never be
-                // reached.
-                if (speed > 100)
+                // Above 100 up to 110 is fined 100; above 110 takes the else-if below.
+                if (speed > 100 && speed <= 110)
                 {
                     if (!FinePanel.activeInHierarchy)
                     {
@@ -2195,7 +2194,7 @@ public class PlayManager : MonoBehaviour
     }
     float timetaken; float minutes;
     public float OnceInSec = 5;
-    public bool OnceInFiveSec = true;
+    public bool OnceInFiveSec = false;
     private Sprite _myImage;
     private GameObject Driver;
 

@@ -21,9 +21,8 @@ public class SmoothRotation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(gameObject.activeInHierarchy){
-			// t is Time.deltaTime * speed, about 0.0017 at 60 fps with speed 0.1, measured from
-			// point1 every frame.
-			transform.rotation = Quaternion.Slerp(point1.rotation, point2.rotation, Time.deltaTime   * speed);
+			// t is Time.time * speed, so with speed 0.1 the rotation reaches point2 after 10 seconds.
+			transform.rotation = Quaternion.Slerp(point1.rotation, point2.rotation, Time.time   * speed);
 		}
 	}
 }

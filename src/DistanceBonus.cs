@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DistanceBonus : MonoBehaviour
+{
+    public bool doubleReward;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class JobMoneyBonus : MonoBehaviour
+{
+    public bool doubleReward;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ManagerOnTruck : MonoBehaviour
+{
+    public GameObject Driver;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TotalTImeBonus : MonoBehaviour
+{
+    public bool doubleReward;
+}
