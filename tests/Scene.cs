@@ -1,13 +1,16 @@
-using System.Linq;
 using ChartboostSDK;
 using UnityEngine;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// Each test starts a new player: no saved keys, no one signed in, nothing asked of the ads, and an
-/// empty stand-in engine; then it builds its objects and runs frames.
+/// empty stand-in engine; then it builds its objects, or a scene through the example, and runs frames.
 /// </summary>
 public abstract class Scene
 {
+    bool sceneBuilt;
+
     protected Scene()
     {
         Loop.Reset();
@@ -15,18 +18,37 @@ public abstract class Scene
         Debug.lines.Clear();
         Social.localUser = new LocalUser();
         Social.reported.Clear();
+        Social.achievementsShown = 0;
         Chartboost.cached.Clear();
         Chartboost.shown = 0;
         Application.openedURL = null;
         Application.quitAsked = false;
+        bl_MiniMap.isFullScreen = false;
     }
 
-    protected static void Frames(int count, float deltaTime = 0.02f)
+    /// <summary>Builds the scene as the example does and runs its first second.</summary>
+    protected PlayManager Start(string scene)
     {
-        for (int i = 0; i < count; i++) Loop.Frame(deltaTime);
+        sceneBuilt = true;
+        PlayManager pm = SceneBuilder.Build(scene);
+        Frames(50);
+        return pm;
     }
 
-    protected static void Seconds(float seconds) => Frames((int)System.Math.Round(seconds / 0.02f));
+    /// <summary>Frames of 0.02 s; in a built scene, a scene the game loads is built in turn.</summary>
+    protected void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+            if (sceneBuilt) SceneBuilder.Frames(1);
+            else Loop.Frame(0.02f);
+    }
+
+    protected void Seconds(float seconds) => Frames((int)System.Math.Round(seconds / 0.02f));
+
+    protected static void Press(params string[] presses)
+    {
+        foreach (string p in presses) SceneBuilder.Press(p);
+    }
 
     protected static GameObject Make(string name, Vector3 position = default, Transform parent = null)
     {
@@ -36,5 +58,3 @@ public abstract class Scene
         return go;
     }
 }
-
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
