@@ -215,7 +215,7 @@ public static class SceneBuilder
     /// <summary>A press of a UI button: the PlayManager method, with "Name:N" passing N, sent as the button sends it.</summary>
     public static void Press(string press)
     {
-        string[] parts = press.Split(':');
+        string[] parts = press.Split(':', 2);
         MethodInfo m = typeof(PlayManager).GetMethod(parts[0]);
         if (m == null || m.GetParameters().Length > 1) throw new ArgumentException("no button calls PlayManager." + parts[0]);
         object arg = parts.Length > 1 ? Convert.ChangeType(parts[1], m.GetParameters()[0].ParameterType) : null;
