@@ -6,15 +6,7 @@ public class JobTests : Scene
 {
     PlayManager pm;
     NewGameManager Jobs => NewGameManager.instance;
-    MissionButtonScript[] Buttons => pm.JobPanel.transform.Cast<Transform>().Select(t => t.gameObject.GetComponent<MissionButtonScript>()).Where(b => b).ToArray();
-
-    void Accept(int job)
-    {
-        Press("MissionPanelActivate");
-        Buttons[job].gameObject.SendMessage("SelectMission");
-        Press("AcceptMission");
-        Frames(1);
-    }
+    MissionButtonScript[] Buttons => JobButtons(pm);
 
     [Fact]
     public void TheJobListShowsTheJobsOfTheSavedCity()

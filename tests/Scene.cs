@@ -1,3 +1,4 @@
+using System.Linq;
 using ChartboostSDK;
 using UnityEngine;
 
@@ -48,6 +49,18 @@ public abstract class Scene
     protected static void Press(params string[] presses)
     {
         foreach (string p in presses) SceneBuilder.Press(p);
+    }
+
+    protected static MissionButtonScript[] JobButtons(PlayManager pm) =>
+        pm.JobPanel.transform.Cast<Transform>().Select(t => t.gameObject.GetComponent<MissionButtonScript>()).Where(b => b).ToArray();
+
+    /// <summary>Opens the job page, presses the job's button, then accept.</summary>
+    protected void Accept(int job)
+    {
+        Press("MissionPanelActivate");
+        JobButtons(PlayManager.instance)[job].gameObject.SendMessage("SelectMission");
+        Press("AcceptMission");
+        Frames(1);
     }
 
     protected static GameObject Make(string name, Vector3 position = default, Transform parent = null)
