@@ -24,6 +24,7 @@ public static class SceneBuilder
     static readonly string[] ImagesOff = { "LeftIn", "RightIn", "HeadLight_On_UI", "HandBrake_UI" };
 
     public static string Built { get; private set; }
+    static int builtHandle;
 
     static GameObject Make(string name, Transform parent, bool active = true)
     {
@@ -40,7 +41,7 @@ public static class SceneBuilder
     {
         Loop.Reset();
         SceneManager.LoadScene(scene);
-        Built = scene;
+        Built = scene; builtHandle = SceneManager.GetActiveScene().handle;
         GameObject root = Make(scene, null, false);
         Transform canvas = Make("Canvas", root.transform).transform;
 
@@ -69,7 +70,8 @@ public static class SceneBuilder
         Add<bl_MiniMap>("MiniMapCamera", root.transform);
 
         pm.SpawnPoints = SpawnPlaces.Select((p, i) => { var s = Make("SpawnPoint " + i, root.transform); s.transform.position = p; return s; }).ToArray();
-        pm.SpawnPoint = pm.SpawnPoints[0];
+        pm.SpawnPoint = scene == "PlayTwo" ? Make("OffroadStart", root.transform) : pm.SpawnPoints[0];
+        pm.SpawnPoint.transform.position = scene == "PlayTwo" ? new Vector3(-300, 0, 40) : SpawnPlaces[0];
         pm.currentMissionTrigger = Make("MissionTrigger", root.transform);
         pm.PickPoints = Enumerable.Range(0, 3).Select(i => { var p = Make("PickPoint " + i, root.transform); Add<bl_MiniMapItem>("MapIcon", p.transform); return p; }).ToArray();
         pm.Mission = Enumerable.Range(0, 3).Select(i => Make("Level " + i, root.transform)).ToArray();
@@ -204,7 +206,7 @@ public static class SceneBuilder
         {
             Loop.Frame(0.02f);
             string active = SceneManager.GetActiveScene().name;
-            if (active != Built)
+            if (SceneManager.GetActiveScene().handle != builtHandle)
             {
                 Debug.Log("-- scene " + active);
                 Build(active);

@@ -145,6 +145,8 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+        /// <summary>Which load this is: every load, of the same scene too, gets a new one.</summary>
+        public int handle { get; internal set; }
     }
 
     /// <summary>Build indices 0 garage, 1 Home, 2 PlayOne, 3 PlayTwo. Loading makes the scene the active one;
@@ -156,7 +158,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
         public static void LoadScene(int sceneBuildIndex) { LoadScene(names[sceneBuildIndex]); }
-        public static void LoadScene(string sceneName) { active = new Scene { name = sceneName }; }
+        public static void LoadScene(string sceneName) { active = new Scene { name = sceneName, handle = active.handle + 1 }; }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => new AsyncOperation(names[sceneBuildIndex]);
         public static AsyncOperation LoadSceneAsync(string sceneName) => new AsyncOperation(sceneName);
     }
