@@ -236,8 +236,7 @@ public static class SceneBuilder
         foreach (FieldInfo f in fields)
         {
             if (f.GetValue(pm) is Text t && t.text != "") yield return f.Name + ": " + t.text.Replace("\n", " | ");
-            if (f.GetValue(pm) is Text[] ts)
-                for (int i = 0; i < ts.Length; i++) if (ts[i].text != "") yield return f.Name + "[" + i + "]: " + ts[i].text;
+            if (f.GetValue(pm) is Text[] ts && ts.Any(x => x.text != "")) yield return f.Name + ": " + string.Join(", ", ts.Select(x => x.text));
         }
         if (UIAnimation.instance.Progress_Text.text != "") yield return "Progress_Text: " + UIAnimation.instance.Progress_Text.text;
     }

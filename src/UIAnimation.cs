@@ -20,7 +20,6 @@ public class UIAnimation : MonoBehaviour
     public bool UnlockAll;
     public Text Progress_Text;
     public Image LoadingFill;
-    public float NoAdNotifiTime = 2f;
 
     private void Awake()
     {
@@ -109,7 +108,7 @@ public class UIAnimation : MonoBehaviour
 
     public void NoAdNotifiAnimate()
     {
-        Invoke("NoAdNotifiHide", NoAdNotifiTime);
+        Invoke("NoAdNotifiHide", 2f);
     }
 
     private void NoAdNotifiHide()

@@ -86,8 +86,8 @@ namespace UnityEngine
     /// <summary>A download. There is no network here, so it is done at once with an error and brings no data.</summary>
     public class WWW
     {
-        public readonly string url, error;
-        public WWW(string url) { this.url = url; error = "no network: " + url; }
+        public readonly string error;
+        public WWW(string url) { error = "no network: " + url; }
         /// <summary>Fills the texture with the downloaded image; with the error there is none, so it stays as it is.</summary>
         public void LoadImageIntoTexture(Texture2D texture) { if (error != null) Debug.Log("WWW " + error); }
     }

@@ -6,7 +6,7 @@ using Xunit;
 public class StartTests : Scene
 {
     /// <summary>Lines the stand-ins log for the asks they record; anything else is an error logged.</summary>
-    public static void NoErrorLogged() =>
+    static void NoErrorLogged() =>
         Assert.All(Debug.lines, l => Assert.Matches("^(AdMob|Chartboost|UnityAds|WWW|OpenURL|Quit|-- scene)", l));
 
     [Theory]
