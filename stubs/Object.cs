@@ -64,6 +64,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+        /// <summary>Depth first over the object and its children, inactive ones included.</summary>
         public T GetComponentInChildren<T>()
         {
             T own = GetComponent<T>();
