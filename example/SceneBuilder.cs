@@ -34,6 +34,13 @@ public static class SceneBuilder
         return go;
     }
 
+    static GameObject At(string name, Transform parent, Vector3 position)
+    {
+        GameObject go = Make(name, parent);
+        go.transform.position = position;
+        return go;
+    }
+
     static T Add<T>(string name, Transform parent, bool active = true) where T : Component, new() => Make(name, parent, active).AddComponent<T>();
 
     /// <summary>Builds scene garage, Home, PlayOne or PlayTwo and wakes its objects; the loop starts them on the first frame.</summary>
@@ -69,9 +76,8 @@ public static class SceneBuilder
         pm.MiniMap = map.gameObject;
         Add<bl_MiniMap>("MiniMapCamera", root.transform);
 
-        pm.SpawnPoints = SpawnPlaces.Select((p, i) => { var s = Make("SpawnPoint " + i, root.transform); s.transform.position = p; return s; }).ToArray();
-        pm.SpawnPoint = scene == "PlayTwo" ? Make("OffroadStart", root.transform) : pm.SpawnPoints[0];
-        pm.SpawnPoint.transform.position = scene == "PlayTwo" ? new Vector3(-300, 0, 40) : SpawnPlaces[0];
+        pm.SpawnPoints = SpawnPlaces.Select((p, i) => At("SpawnPoint " + i, root.transform, p)).ToArray();
+        pm.SpawnPoint = scene == "PlayTwo" ? At("OffroadStart", root.transform, new Vector3(-300, 0, 40)) : pm.SpawnPoints[0];
         pm.currentMissionTrigger = Make("MissionTrigger", root.transform);
         pm.PickPoints = Enumerable.Range(0, 3).Select(i => { var p = Make("PickPoint " + i, root.transform); Add<bl_MiniMapItem>("MapIcon", p.transform); return p; }).ToArray();
         pm.Mission = Enumerable.Range(0, 3).Select(i => Make("Level " + i, root.transform)).ToArray();
@@ -83,14 +89,14 @@ public static class SceneBuilder
         Transform trucks = scene == "PlayTwo" ? Make("Prefabs", root.transform, false).transform : root.transform;
         pm.playerTruck = Enumerable.Range(0, Trucks).Select(i => Truck(TruckNames[i], trucks)).ToArray();
 
-        BuildJobs(scene, root.transform, pm);
+        BuildJobs(root.transform);
         GameObject jobPanel = pm.JobPanel = Make("JobPanel", canvas);
         for (int i = 0; i < Jobs; i++) JobButton(i, jobPanel.transform);
         var accept = Make("AcceptButton", jobPanel.transform);
         accept.AddComponent<Button>().interactable = false;
         accept.AddComponent<NewAcceptButtonScript>();
         pm.LoadingScreen = Make("LoadingScreen", canvas);
-        pm.CanvasParts(canvas, scene);
+        CanvasParts(pm, canvas, scene);
 
         pm.PurchaseButton = Enumerable.Range(0, 6).Select(i => Add<Button>("PurchaseButton " + i, canvas)).ToArray();
         FillUi(pm, canvas);
@@ -99,7 +105,7 @@ public static class SceneBuilder
     }
 
     /// <summary>The canvas's animator, fuel and timer parts.</summary>
-    static void CanvasParts(this PlayManager pm, Transform canvas, string scene)
+    static void CanvasParts(PlayManager pm, Transform canvas, string scene)
     {
         var ui = canvas.gameObject.AddComponent<UIAnimation>();
         ui.FadePanel = Add<DOTweenAnimation>("FadePanel", canvas);
@@ -138,15 +144,14 @@ public static class SceneBuilder
         return truck;
     }
 
-    static void BuildJobs(string scene, Transform root, PlayManager pm)
+    static void BuildJobs(Transform root)
     {
         var gm = Add<NewGameManager>("NewGameManager", root);
         gm._gmMissionsLevels = Enumerable.Range(0, Cities).Select(c => new NewGameManager.MissionsLevel
         {
             _missions = Enumerable.Range(0, Jobs).Select(j =>
             {
-                var drop = Make("DropPoint " + c + "-" + j, root);
-                drop.transform.position = new Vector3(SpawnPlaces[c].x, 0, DropDistances[j]);
+                var drop = At("DropPoint " + c + "-" + j, root, new Vector3(SpawnPlaces[c].x, 0, DropDistances[j]));
                 return new NewGameManager.Mission
                 {
                     _trailerIndex = j % Trailers, CouriorCompany = "Courier " + (char)('A' + j), CityName = CityNames[c],
