@@ -289,7 +289,7 @@ public class PlayManager : MonoBehaviour
             GetPlayerProfile(); VersionText.text = "Version V" + Application.version;
             PanelSettings(0);
         }
-        else PanelSettings(1);
+        else { GetGold(); PanelSettings(1); }
         #endregion
         // First run stores the field's default (1), so the tutorial starts on.
         if (!PlayerPrefs.HasKey("Tutorial")) PlayerPrefs.SetInt("Tutorial", TutorialOn);
@@ -1115,6 +1115,7 @@ public class PlayManager : MonoBehaviour
     {
         int CityNo = NewGameManager.instance._currentCityNo;
         int TrailType = NewGameManager.instance._gmMissionsLevels[CityNo]._missions[NewGameManager.instance._currMissionIndex]._trailerIndex;
+        PlayerTrailer[CityNo].SetActive(true);
         PlayerTrailer[CityNo].GetComponent<TrailerManager>().GetTrailer(TrailType);
     }
 
@@ -1741,9 +1742,9 @@ public class PlayManager : MonoBehaviour
         if (TruckPanel.activeInHierarchy) PanelSettings(1);
         else
         {
-            TruckPanel.SetActive(true);
             if (SceneManager.GetActiveScene().name != "Home")
                 SpawnOnStart();
+            TruckPanel.SetActive(true);
         }
     }
 

@@ -7,31 +7,30 @@ public class DrivingTests : Scene
 {
     PlayManager pm;
 
-    public DrivingTests() { pm = Start("PlayOne"); }
+    /// <summary>The city starts from 650 saved coins.</summary>
+    public DrivingTests() { PlayerPrefs.SetInt("MyMoney", 650); pm = Start("PlayOne"); }
 
     static bool On(GameObject icon) => icon.GetComponent<Image>().enabled;
 
     [Fact]
     public void SpeedingIsFinedOncePerBreachAndNeverBelowZero()
     {
-        int gold = pm.Gold = 1000;
         pm.Controls.speed = 105;
         Accept(0);
-        Assert.Equal(gold - 100, PlayerPrefs.GetInt("MyMoney"));
+        Assert.Equal(550, PlayerPrefs.GetInt("MyMoney"));
         Assert.True(pm.FinePanel.activeSelf);
         Assert.Equal("Regular speed limit = 100 KMPH\nTotal Fine = 100 $", pm.SpeedFineText.text);
         Seconds(6);
-        Assert.Equal(gold - 100, pm.Gold);
+        Assert.Equal(550, pm.Gold);
         pm.Controls.speed = 50;
         Seconds(5.1f);
         Assert.False(pm.FinePanel.activeSelf);
         pm.Controls.speed = 120;
         Seconds(5.1f);
-        Assert.Equal(gold - 600, PlayerPrefs.GetInt("MyMoney"));
+        Assert.Equal(50, PlayerPrefs.GetInt("MyMoney"));
         Assert.Equal("Regular speed limit = 110 KMPH\nTotal Fine = 500 $", pm.SpeedFineText.text);
         pm.Controls.speed = 50;
         Seconds(5.1f);
-        pm.Gold = 30;
         pm.Controls.speed = 105;
         Seconds(5.1f);
         Assert.Equal(0, PlayerPrefs.GetInt("MyMoney"));
@@ -229,12 +228,17 @@ public class DrivingTests : Scene
         Press("MiniMapCall");
         Assert.Equal((0.75f, 1f), (map.anchorMin.y, map.anchorMax.y));
 
-        // In the city the truck panel's SpawnOnStart shows the play panels again at once.
+        // In the city the truck panel first puts the truck at its spawn point, then stays open.
         pm.playerIns.transform.position = new Vector3(9, 9, 9);
-        Press("TruckPanelC", "TrailerPanelC");
+        Press("TruckPanelC");
         Assert.Equal(0, pm.playerIns.transform.position.x);
-        Assert.True(pm.TrailerPanel.activeSelf && pm.PlayPanel.activeSelf);
-        pm.TruckPanel.SetActive(true);
+        Frames(1);
+        Assert.True(pm.TruckPanel.activeSelf);
+        Assert.Equal("Rookie", pm.NameText.text);
+        Press("TruckNext", "TrailerPanelC");
+        Frames(1);
+        Assert.Equal(("Hauler", "$400"), (pm.NameText.text, pm.PriceText.text));
+        Assert.True(pm.TrailerPanel.activeSelf);
         Press("TruckPanelDone");
         Assert.False(pm.TruckPanel.activeSelf || pm.TrailerPanel.activeSelf);
         Assert.True(pm.PlayPanel.activeSelf);

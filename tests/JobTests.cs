@@ -123,7 +123,7 @@ public class JobTests : Scene
     }
 
     [Fact]
-    public void ContinuingGoesBackToDriving()
+    public void ContinuingGoesBackToDrivingAndTheNextJobShowsItsTrailer()
     {
         pm = Start("PlayOne");
         Accept(1);
@@ -137,6 +137,9 @@ public class JobTests : Scene
         Assert.False(pm.PlayerRB.isKinematic);
         Assert.False(pm.PlayerTrailer[0].activeSelf);
         Assert.Equal("ShowInterAdPlay", adMobManager.instance.asked.Last());
+        Accept(1);
+        Assert.True(pm.PlayerTrailer[0].activeSelf);
+        Assert.Equal(new[] { false, true, false }, pm.PlayerTrailer[0].GetComponent<TrailerManager>().PlayerLoader.Select(t => t.activeSelf));
     }
 
     [Fact]
