@@ -77,7 +77,7 @@ public static class SceneBuilder
         Add<bl_MiniMap>("MiniMapCamera", root.transform);
 
         pm.SpawnPoints = SpawnPlaces.Select((p, i) => At("SpawnPoint " + i, root.transform, p)).ToArray();
-        pm.SpawnPoint = scene == "PlayTwo" ? At("OffroadStart", root.transform, new Vector3(-300, 0, 40)) : pm.SpawnPoints[0];
+        pm.SpawnPoint = pm.SpawnPoints[0];
         pm.currentMissionTrigger = Make("MissionTrigger", root.transform);
         pm.PickPoints = Enumerable.Range(0, 3).Select(i => { var p = Make("PickPoint " + i, root.transform); Add<bl_MiniMapItem>("MapIcon", p.transform); return p; }).ToArray();
         pm.Mission = Enumerable.Range(0, 3).Select(i => Make("Level " + i, root.transform)).ToArray();

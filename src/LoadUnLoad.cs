@@ -28,6 +28,9 @@ public class LoadUnLoad : MonoBehaviour
     public float ReSpawnTime = 15;
     
     public bool SpawnContinue;
+    // Set while a LoadStay sequence runs. Deactivating the object ends the sequence, so OnEnable clears it.
+    bool StayRunning;
+    void OnEnable() { StayRunning = false; }
 
     /// <summary>
     /// Fills both lists with the direct children of GetList, in hierarchy order. When GetList is
@@ -99,8 +102,9 @@ public class LoadUnLoad : MonoBehaviour
         }
     }
     /// <summary>
-    /// SpawnContinue is read once at the start, so clearing it on exit doesn't stop a sequence
-    /// already running. Clones are placed at each template child's position.
+    /// SpawnContinue is read at the start of each round, and a round starts the next after
+    /// ReSpawnTime, so clearing it on exit ends the spawning after the round that is running.
+    /// Clones are placed at each template child's position.
     /// </summary>
     IEnumerator LoadEnterAI()
     {
@@ -115,6 +119,7 @@ public class LoadUnLoad : MonoBehaviour
 
                 }
                 yield return new WaitForSeconds(ReSpawnTime);
+                StartCoroutine(LoadEnterAI());
             }
         }else
         {
@@ -158,15 +163,16 @@ public class LoadUnLoad : MonoBehaviour
     {
         if (ActiveTrigger == TriggerType.Stay)
         {
-            if (other.gameObject.CompareTag("mainTruck") == true)
+            if (other.gameObject.CompareTag("mainTruck") == true && !StayRunning)
             {
-                // OnTriggerStay fires every physics step, so a new sequence starts each step while
-                // the truck stays inside.
+                // OnTriggerStay fires every physics step, so a new sequence starts only once the
+                // last one has ended.
                 StartCoroutine(LoadStay());
             }
         }
     }
     IEnumerator LoadStay() {
+        StayRunning = true;
         if (Load == true)
         {
             if (LoadList[0].activeInHierarchy == false)
@@ -189,6 +195,7 @@ public class LoadUnLoad : MonoBehaviour
                 }
             }
         }
+        StayRunning = false;
         StopCoroutine(LoadStay());
     }
     void OnTriggerExit(Collider other)

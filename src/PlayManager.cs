@@ -222,7 +222,8 @@ public class PlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The order matters. Free-mode objects are set first, then player references, then controls.
+    /// The order matters. Free-mode objects are set first, then the saved spawn point, which
+    /// PlayerReference places the PlayTwo truck at, then player references, then controls.
     /// CheckControls and the PlayOne block below both use Controls, which PlayerReference assigns.
     /// </summary>
     public void GameStart()
@@ -242,6 +243,18 @@ public class PlayManager : MonoBehaviour
             OffroadActive = true;
             HideFreeModeObjects();
         }
+        if (!PlayerPrefs.HasKey("SpawnPoint"))
+        {
+            SpawnPoint = SpawnPoints[0];
+            PlayerPrefs.SetInt("SpawnPoint", 0);
+        }
+        else
+        {
+            // A stored index of SpawnPoints.Length or more throws here.
+            int num = PlayerPrefs.GetInt("SpawnPoint");
+            SpawnPoint = SpawnPoints[num];
+        }
+
         // Must precede CheckControls, which writes to Controls in PlayOne.
         PlayerReference();
         CurrentSelectTruck();
@@ -260,18 +273,6 @@ public class PlayManager : MonoBehaviour
         // after SceneThree, 3 after SceneFour.
         if (!PlayerPrefs.HasKey("ThisScene")) { ActiveScene = 0; PlayerPrefs.SetInt("ThisScene", ActiveScene); }
         else ActiveScene = PlayerPrefs.GetInt("ThisScene");
-
-        if (!PlayerPrefs.HasKey("SpawnPoint"))
-        {
-            SpawnPoint = SpawnPoints[0];
-            PlayerPrefs.SetInt("SpawnPoint", 0);
-        }
-        else
-        {
-            // A stored index of SpawnPoints.Length or more throws here.
-            int num = PlayerPrefs.GetInt("SpawnPoint");
-            SpawnPoint = SpawnPoints[num];
-        }
 
         // This panel choice is overridden right below by the scene-name check, so only that one
         // decides the final panel.
@@ -555,6 +556,7 @@ public class PlayManager : MonoBehaviour
             yield return www;
             // Authentication is checked again because sign-out can happen during the download.
             if (www != null && Social.localUser.authenticated) www.LoadImageIntoTexture(texture);
+            www.Dispose();
             if (texture != null) _myImage = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             if (_myImage != null && Social.localUser.authenticated) PlayerImage.sprite = _myImage;
             else PlayerImage.sprite = PlayerGuestImage;
@@ -969,23 +971,23 @@ public class PlayManager : MonoBehaviour
                 }
             }
         }
-        // Reports a first purchase when the stored price is 1 for Truck0, Truck1 or Truck2. A
-        // price of 0 (owned) does not match.
+        // Reports a first purchase when the stored price is 0 (bought) for Truck0, Truck1 or
+        // Truck2.
         if (!PlayerPrefs.HasKey("FirstBuy") || PlayerPrefs.GetInt("FirstBuy") == 0)
         {
             if (PlayerPrefs.GetInt("FirstBuy") == 0 || !PlayerPrefs.HasKey("FirstBuy"))
             {
-                if (PlayerPrefs.GetInt("Truck0") == 1)
+                if (PlayerPrefs.GetInt("Truck0") == 0)
                 {
                     if (Social.localUser.authenticated)
                         Social.ReportProgress("YOUR_ACHIEVEMENT_ID_FIRST_BUY", 100.0f, (bool success) => { PlayerPrefs.SetInt("FirstBuy", 1); });
                 }
-                else if (PlayerPrefs.GetInt("Truck1") == 1)
+                else if (PlayerPrefs.GetInt("Truck1") == 0)
                 {
                     if (Social.localUser.authenticated)
                         Social.ReportProgress("YOUR_ACHIEVEMENT_ID_FIRST_BUY_ALT", 100.0f, (bool success) => { PlayerPrefs.SetInt("FirstBuy", 1); });
                 }
-                else if (PlayerPrefs.GetInt("Truck2") == 1)
+                else if (PlayerPrefs.GetInt("Truck2") == 0)
                 {
                     if (Social.localUser.authenticated)
                         Social.ReportProgress("YOUR_ACHIEVEMENT_ID_FIRST_BUY_ALT", 100.0f, (bool success) => { PlayerPrefs.SetInt("FirstBuy", 1); });
@@ -1718,7 +1720,7 @@ public class PlayManager : MonoBehaviour
     }
     /// <summary>
     /// Outside PlayTwo, all trucks are hidden so only the selected one shows. In PlayTwo, the
-    /// prefabs are left alone.
+    /// prefabs are left alone and playerIns stays the truck that PlayerReference created.
     /// </summary>
     public void CurrentSelectTruck()
     {
@@ -1726,7 +1728,7 @@ public class PlayManager : MonoBehaviour
             foreach (GameObject TR in playerTruck) { TR.SetActive(false); }
         PlayerPrefs.SetInt("ThisTruck", CurrentTruck);
         playerTruck[CurrentTruck].SetActive(true);
-        playerIns = playerTruck[CurrentTruck];
+        if (SceneManager.GetActiveScene().name != "PlayTwo") playerIns = playerTruck[CurrentTruck];
         if (SceneManager.GetActiveScene().name == "PlayOne")
             TrailerM.GetTrailer(CurrentTrailer);
         if (SceneManager.GetActiveScene().name == "Home")
@@ -1792,7 +1794,7 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void SpawnOnStart()
     {
-        if (playerIns) playerIns = playerTruck[CurrentTruck];
+        if (playerIns && SceneManager.GetActiveScene().name != "PlayTwo") playerIns = playerTruck[CurrentTruck];
         if (SpawnPoint) { int Num = PlayerPrefs.GetInt("SpawnPoint"); SpawnPoint = SpawnPoints[Num]; }
 
         if (SceneManager.GetActiveScene().name == "PlayOne")

@@ -90,6 +90,7 @@ namespace UnityEngine
         public WWW(string url) { error = "no network: " + url; }
         /// <summary>Fills the texture with the downloaded image; with the error there is none, so it stays as it is.</summary>
         public void LoadImageIntoTexture(Texture2D texture) { if (error != null) Debug.Log("WWW " + error); }
+        public void Dispose() { }
     }
 
     /// <summary>The sign-in stand-in: it signs in only when the host has given it a user name.</summary>

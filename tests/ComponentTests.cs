@@ -67,6 +67,10 @@ public class ComponentTests : Scene
         Assert.Equal(new[] { false, false, true }, unload.LoadList.Select(g => g.activeSelf));
         Frames(10);
         Assert.All(unload.LoadList, g => Assert.False(g.activeSelf));
+
+        LoadUnLoad both = Trigger(LoadUnLoad.TriggerType.Stay, true, true, false);
+        for (int i = 0; i < 35; i++) { both.gameObject.SendMessage("OnTriggerStay", Truck); Frames(1); }
+        Assert.All(both.LoadList, g => Assert.True(g.activeSelf));
     }
 
     [Fact]

@@ -65,11 +65,17 @@ public class SceneChangeTests : Scene
     {
         PlayerPrefs.SetInt("ThisTruck", 3);
         PlayerPrefs.SetInt("ControlsSet", 1);
+        PlayerPrefs.SetInt("SpawnPoint", 1);
         PlayManager pm = Start("PlayTwo");
         RCCCarControllerV2 truck = pm.Controls;
         Assert.NotSame(pm.playerTruck[3], truck.gameObject);
+        Assert.Same(truck.gameObject, pm.playerIns);
         Assert.Equal("Titan", truck.gameObject.name);
-        Assert.Equal(-300, truck.transform.position.x);
+        Assert.Equal(5000, truck.transform.position.x);
+        truck.transform.position = new Vector3(7, 0, 7);
+        Press("RetryTransform");
+        Assert.Same(truck.gameObject, pm.playerIns);
+        Assert.Equal(5000, truck.transform.position.x);
         Assert.True(truck.canControl && truck.engineRunning && truck.steeringWheelControl);
         Assert.Same(truck.transform, RCCCarCamera.instance.playerCar);
         Assert.Equal(new[] { true, false, false }, pm.Mission.Select(m => m.activeSelf));
