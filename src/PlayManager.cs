@@ -200,7 +200,7 @@ public class PlayManager : MonoBehaviour
         {
             // Persists the choice before instantiating so a reload picks the same truck.
             PlayerPrefs.SetInt("ThisTruck", CurrentTruck);
-            playerIns = Instantiate(playerTruck[CurrentTruck], SpawnPoint.transform.position, SpawnPoint.transform.rotation) as GameObject;
+            playerIns = Instantiate(playerTruck[CurrentTruck], SpawnPoint.transform.position, SpawnPoint.transform.rotation);
             PlayerRB = playerIns.GetComponent<Rigidbody>();
             PlayerManager = playerIns.GetComponent<ManagerOnTruck>();
             TrailerM = playerIns.GetComponent<TrailerManager>();
@@ -1424,7 +1424,7 @@ public class PlayManager : MonoBehaviour
                             CurruntFine = 100;
                             // Coins never go below zero. With fewer coins than the fine, Gold is
                             // set to 0.
-                            if (Gold >= CurruntFine) Gold -= int.Parse(CurruntFine.ToString());
+                            if (Gold >= CurruntFine) Gold -= (int)CurruntFine;
                             else Gold = 0;
                             PlayerPrefs.SetInt("MyMoney", Gold);
                             if (speed > 70)
@@ -1446,7 +1446,7 @@ public class PlayManager : MonoBehaviour
                         if (!SpeedLimitEighty && !SpeedLimitFifty)
                         {
                             CurruntFine = 500;
-                            if (Gold >= CurruntFine) Gold -= int.Parse(CurruntFine.ToString());
+                            if (Gold >= CurruntFine) Gold -= (int)CurruntFine;
                             else Gold = 0;
                             PlayerPrefs.SetInt("MyMoney", Gold);
                         }
