@@ -115,7 +115,7 @@ public class LoadUnLoad : MonoBehaviour
                 foreach (Transform child in GetList.transform)
                 {
                     yield return new WaitForSeconds(SpawnTime);
-                    GameObject mod = Instantiate(child.gameObject, child.transform.position, child.transform.rotation);
+                    Instantiate(child.gameObject, child.transform.position, child.transform.rotation);
 
                 }
                 yield return new WaitForSeconds(ReSpawnTime);

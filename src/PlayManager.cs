@@ -1394,8 +1394,7 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void GetDamageFine()
     {
-        float val = 0f;
-        val = GoodsDamageSlider.maxValue - GoodsDamageSlider.value;
+        float val = GoodsDamageSlider.maxValue - GoodsDamageSlider.value;
         val *= 10;
         if (val < 1000) GoodsDamage = val;
         else GoodsDamage = 1000;
@@ -1485,15 +1484,13 @@ public class PlayManager : MonoBehaviour
         else GoodsInfoPanel.SetActive(false);
         if (MissionActive)
         {
-            string text;
             string Cpany = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCompany;
             string Cpartment = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorType;
-            string Dist, Cname = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCity;
+            string Cname = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCity;
             string Money = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex]._cashPoints.ToString();
-            Dist = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowDistance;
+            string Dist = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowDistance;
             string Time = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowTime;
-            text = "Logistics = " + Cpany + "\nProduct = " + Cpartment + "\nDestination = " + Cname + "\nEarnings = " + Money + " $\nTravel Distance = " + Dist + "\n" + Time;
-            GoodsInfoText.text = text;
+            GoodsInfoText.text = "Logistics = " + Cpany + "\nProduct = " + Cpartment + "\nDestination = " + Cname + "\nEarnings = " + Money + " $\nTravel Distance = " + Dist + "\n" + Time;
         }
         else if (GoodsInfoPanel.activeInHierarchy) GoodsInfoPanel.SetActive(false);
     }
@@ -2070,8 +2067,7 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void UnclockAllJobs()
     {
-        MissionButtonScript[] MB = FindObjectsOfType<MissionButtonScript>();
-        foreach (MissionButtonScript CLK in MB)
+        foreach (MissionButtonScript CLK in FindObjectsOfType<MissionButtonScript>())
         {
             CLK.LockUnlockMission();
             if (CLK.LockImage.enabled)
