@@ -584,8 +584,8 @@ public class PlayManager : MonoBehaviour
         Camera.main.backgroundColor = Color.black;
     }
     /// <summary>
-    /// Loads build index 1. LoadSceneM3 maps 1 to "Home", so build index 1 and "Home" must stay the
-    /// same scene.
+    /// Loads build index 1. LoadSceneWithProgress maps 1 to "Home", so build index 1 and "Home"
+    /// must stay the same scene.
     /// </summary>
     public void SceneTwo()
     {
@@ -605,7 +605,7 @@ public class PlayManager : MonoBehaviour
         }
         // When UseLoadProgress is true, the load goes through the progress-bar coroutine instead.
         if (!UseLoadProgress)SceneManager.LoadScene(1);
-        else LoadButton3(1);
+        else LoadSceneAt(1);
     }
 
     public int ShowPreview = 1;
@@ -632,7 +632,7 @@ public class PlayManager : MonoBehaviour
             RetryChartboost();
         }
         if (!UseLoadProgress)SceneManager.LoadScene(2);
-        else LoadButton3(2);
+        else LoadSceneAt(2);
     }
 
     /// <summary>
@@ -673,7 +673,7 @@ public class PlayManager : MonoBehaviour
         }
         LoadingScreen.SetActive(true);
         if (!UseLoadProgress)SceneManager.LoadScene(3);
-        else LoadButton3(3);
+        else LoadSceneAt(3);
     }
     #endregion
 
@@ -764,7 +764,7 @@ public class PlayManager : MonoBehaviour
         if (ActiveScene == 1 && TutorialOn == 0) TutorialSetting(6);
         LoadingScreen.SetActive(true);
         if (!UseLoadProgress)SceneManager.LoadSceneAsync(0);
-        else LoadButton3(0);
+        else LoadSceneAt(0);
     }
 
     public void QuitGame()
@@ -932,20 +932,20 @@ public class PlayManager : MonoBehaviour
         {
             for (int i = 0; i < TruckPrice.Length; i++)
             {
-                String T = string.Empty;
-                if (i == 0) T = "Truck4";
-                else if (i == 1) T = "Truck3";
-                else if (i == 2) T = "Truck0";
-                else if (i == 3) T = "Truck1";
-                else if (i == 4) T = "Truck2";
-                else if (i == 5) T = "Truck5";
-                else if (i == 6) T = "Truck6";
+                String Key = string.Empty;
+                if (i == 0) Key = "Truck4";
+                else if (i == 1) Key = "Truck3";
+                else if (i == 2) Key = "Truck0";
+                else if (i == 3) Key = "Truck1";
+                else if (i == 4) Key = "Truck2";
+                else if (i == 5) Key = "Truck5";
+                else if (i == 6) Key = "Truck6";
 
                 // Both branches save the same value. The HasKey check changes nothing when saving.
-                if (!PlayerPrefs.HasKey(T)) PlayerPrefs.SetInt(T, TruckPrice[i]);
+                if (!PlayerPrefs.HasKey(Key)) PlayerPrefs.SetInt(Key, TruckPrice[i]);
                 else
                 {
-                    PlayerPrefs.SetInt(T, TruckPrice[i]);
+                    PlayerPrefs.SetInt(Key, TruckPrice[i]);
                 }
             }
         }
@@ -953,21 +953,21 @@ public class PlayManager : MonoBehaviour
         {
             for (int i = 0; i < TruckPrice.Length; i++)
             {
-                String T = string.Empty;
-                if (i == 0) T = "Truck4";
-                else if (i == 1) T = "Truck3";
-                else if (i == 2) T = "Truck0";
-                else if (i == 3) T = "Truck1";
-                else if (i == 4) T = "Truck2";
-                else if (i == 5) T = "Truck5";
-                else if (i == 6) T = "Truck6";
+                String Key = string.Empty;
+                if (i == 0) Key = "Truck4";
+                else if (i == 1) Key = "Truck3";
+                else if (i == 2) Key = "Truck0";
+                else if (i == 3) Key = "Truck1";
+                else if (i == 4) Key = "Truck2";
+                else if (i == 5) Key = "Truck5";
+                else if (i == 6) Key = "Truck6";
 
                 // A missing key is seeded from the inspector price. After that, the stored price
                 // wins.
-                if (!PlayerPrefs.HasKey(T)) PlayerPrefs.SetInt(T, TruckPrice[i]);
+                if (!PlayerPrefs.HasKey(Key)) PlayerPrefs.SetInt(Key, TruckPrice[i]);
                 else
                 {
-                    TruckPrice[i] = PlayerPrefs.GetInt(T);
+                    TruckPrice[i] = PlayerPrefs.GetInt(Key);
                 }
             }
         }
@@ -1484,13 +1484,13 @@ public class PlayManager : MonoBehaviour
         else GoodsInfoPanel.SetActive(false);
         if (MissionActive)
         {
-            string Cpany = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCompany;
-            string Cpartment = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorType;
-            string Cname = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCity;
+            string Company = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCompany;
+            string Product = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorType;
+            string Destination = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].CouriorCity;
             string Money = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex]._cashPoints.ToString();
             string Dist = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowDistance;
-            string Time = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowTime;
-            GoodsInfoText.text = "Logistics = " + Cpany + "\nProduct = " + Cpartment + "\nDestination = " + Cname + "\nEarnings = " + Money + " $\nTravel Distance = " + Dist + "\n" + Time;
+            string TravelTime = NewGameManager.instance._gmMissionsLevels[NewGameManager.instance._currentCityNo]._missions[NewGameManager.instance._currMissionIndex].ShowTime;
+            GoodsInfoText.text = "Logistics = " + Company + "\nProduct = " + Product + "\nDestination = " + Destination + "\nEarnings = " + Money + " $\nTravel Distance = " + Dist + "\n" + TravelTime;
         }
         else if (GoodsInfoPanel.activeInHierarchy) GoodsInfoPanel.SetActive(false);
     }
@@ -2067,18 +2067,18 @@ public class PlayManager : MonoBehaviour
     /// </summary>
     public void UnclockAllJobs()
     {
-        foreach (MissionButtonScript CLK in FindObjectsOfType<MissionButtonScript>())
+        foreach (MissionButtonScript MissionButton in FindObjectsOfType<MissionButtonScript>())
         {
-            CLK.LockUnlockMission();
-            if (CLK.LockImage.enabled)
+            MissionButton.LockUnlockMission();
+            if (MissionButton.LockImage.enabled)
             {
-                CLK.clickableTrue = true;
-                CLK.gameObject.transform.GetChild(3).gameObject.SetActive(false);
-                CLK.gameObject.GetComponent<Button>().interactable = true;
-                CLK._shipmentTitles.text = CLK._gmInstance._gmMissionsLevels[CLK._currentCity]._missions[CLK._missionIndex]._shipMentTitle;
-                CLK._costs.text = CLK._gmInstance._gmMissionsLevels[CLK._currentCity]._missions[CLK._missionIndex]._cashPoints.ToString();
-                CLK.LockImage.sprite = CLK.UnLock;
-                CLK.LockImage.enabled = false;
+                MissionButton.clickableTrue = true;
+                MissionButton.gameObject.transform.GetChild(3).gameObject.SetActive(false);
+                MissionButton.gameObject.GetComponent<Button>().interactable = true;
+                MissionButton._shipmentTitles.text = MissionButton._gmInstance._gmMissionsLevels[MissionButton._currentCity]._missions[MissionButton._missionIndex]._shipMentTitle;
+                MissionButton._costs.text = MissionButton._gmInstance._gmMissionsLevels[MissionButton._currentCity]._missions[MissionButton._missionIndex]._cashPoints.ToString();
+                MissionButton.LockImage.sprite = MissionButton.UnLock;
+                MissionButton.LockImage.enabled = false;
             }
         }
     }
@@ -2147,19 +2147,19 @@ public class PlayManager : MonoBehaviour
     AsyncOperation asyncOperation;
 
     /// <summary>
-    /// num is a load index that LoadSceneM3 maps to a scene: 0 by build index, 1–3 by name.
+    /// num is a load index that LoadSceneWithProgress maps to a scene: 0 by build index, 1–3 by name.
     /// </summary>
-    private void LoadButton3(int num)
+    private void LoadSceneAt(int num)
     {
         scenenum = num;
         if (UseLoadProgress)
-            StartCoroutine(LoadSceneM3());
+            StartCoroutine(LoadSceneWithProgress());
         else
             asyncOperation = SceneManager.LoadSceneAsync(scenenum);
     }
 
     public bool UseLoadProgress = true;
-    IEnumerator LoadSceneM3()
+    IEnumerator LoadSceneWithProgress()
     {
         yield return null;
         if (scenenum == 0) asyncOperation = SceneManager.LoadSceneAsync(0);
