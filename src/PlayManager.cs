@@ -790,7 +790,7 @@ public class PlayManager : MonoBehaviour
         // Deactivates the object before playing its tween backwards, so the rewind is not visible.
         UIAnimation.instance.FadeSettingPanel.gameObject.SetActive(false);
         UIAnimation.instance.FadeSettingPanel.DOPlayBackwards();
-        foreach (DOTweenAnimation DG in UIAnimation.instance.ExitMenu) DG.DOPlayBackwards();
+        foreach (DOTweenAnimation Tween in UIAnimation.instance.ExitMenu) Tween.DOPlayBackwards();
         if (SceneManager.GetActiveScene().name == "PlayOne")
         {
             if (PlayerPrefs.GetInt("ControlsSet") == 1) SteeringGet = true;
@@ -1722,7 +1722,7 @@ public class PlayManager : MonoBehaviour
     public void CurrentSelectTruck()
     {
         if (SceneManager.GetActiveScene().name != "PlayTwo")
-            foreach (GameObject TR in playerTruck) { TR.SetActive(false); }
+            foreach (GameObject Truck in playerTruck) { Truck.SetActive(false); }
         PlayerPrefs.SetInt("ThisTruck", CurrentTruck);
         playerTruck[CurrentTruck].SetActive(true);
         if (SceneManager.GetActiveScene().name != "PlayTwo") playerIns = playerTruck[CurrentTruck];

@@ -85,7 +85,7 @@ public class UIAnimation : MonoBehaviour
     public void DoReset()
     {
         FadePanel.DOPlayBackwards(); FadeSettingPanel.DOPlayBackwards();
-        foreach (DOTweenAnimation DG in ExitMenu) DG.DOPlayBackwards();
+        foreach (DOTweenAnimation Tween in ExitMenu) Tween.DOPlayBackwards();
     }
 
     public void UnlockLevel()
